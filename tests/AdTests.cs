@@ -1,0 +1,37 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("Scene")]
+public class AdTests
+{
+    readonly SceneFixture scene;
+
+    public AdTests(SceneFixture scene)
+    {
+        this.scene = scene;
+    }
+
+    [Fact]
+    public void ShowingAnInterstitialCachesTheNext()
+    {
+        scene.Take();
+        Assert.True(MyChartboost.ShowInterstial());
+        var printed = scene.Take();
+        Assert.True(printed.IndexOf("Chartboost: show interstitial at Default") < printed.IndexOf("Chartboost: cache interstitial at Default"));
+    }
+
+    [Fact]
+    public void RewardedVideoFailsToLoadUntilItsHandlerIsDestroyed()
+    {
+        var ads = new GameObject("MyChartboost").AddComponent<MyChartboost>();
+        scene.Take();
+        MyChartboost.ShowRewardedVideo();
+        var printed = scene.Take();
+        Assert.DoesNotContain("Chartboost: show rewarded video", printed);
+        Assert.Equal(2, SceneFixture.Count(printed, "hackyhack: fail to load rewarded video"));
+
+        Object.Destroy(ads.gameObject);
+        MyChartboost.ShowRewardedVideo();
+        Assert.Equal(1, SceneFixture.Count(scene.Take(), "hackyhack: fail to load rewarded video"));
+    }
+}
