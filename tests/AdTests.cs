@@ -16,8 +16,7 @@ public class AdTests
     {
         scene.Take();
         Assert.True(MyChartboost.ShowInterstial());
-        var printed = scene.Take();
-        Assert.True(printed.IndexOf("Chartboost: show interstitial at Default") < printed.IndexOf("Chartboost: cache interstitial at Default"));
+        Assert.Contains("Chartboost: show interstitial at Default" + System.Environment.NewLine + "Chartboost: cache interstitial at Default", scene.Take());
     }
 
     [Fact]
