@@ -24,7 +24,10 @@ public class AppsFlyerHandler : MonoBehaviour
         AppsFlyer.setIsDebug(true);
         AppsFlyer.init("YOUR_APPSFLYER_DEV_KEY");
         AppsFlyer.loadConversionData("AppsFlyerHandler");
-        PlayerPrefs.SetInt("isJustInstall", 0);
+        if (!PlayerPrefs.HasKey("isJustInstall"))
+        {
+            PlayerPrefs.SetInt("isJustInstall", 0);
+        }
     }
 
     public static void installEvent()
@@ -53,10 +56,10 @@ public class AppsFlyerHandler : MonoBehaviour
     public static void endGameEvent(string gameType)
     {
         var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Game Session "+ gameType, dictionaries);
-        AppsFlyer.trackRichEvent("Game Session", dictionaries);
-        FirebaseHandler.Ins.FirebaseLogEvent("game_session_"+ gameType);
-        FirebaseHandler.Ins.FirebaseLogEvent("game_session");
+        AppsFlyer.trackRichEvent("Game End "+ gameType, dictionaries);
+        AppsFlyer.trackRichEvent("Game End", dictionaries);
+        FirebaseHandler.Ins.FirebaseLogEvent("game_end_"+ gameType);
+        FirebaseHandler.Ins.FirebaseLogEvent("game_end");
     }
 
     public static void ClickOnPupupAd(string _eventName)

@@ -113,6 +113,11 @@ namespace UnityEngine
         {
             ints[key] = value;
         }
+
+        public static bool HasKey(string key)
+        {
+            return ints.ContainsKey(key);
+        }
     }
 
     public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }

@@ -12,7 +12,7 @@ public class AnalyticsTests
     }
 
     [Fact]
-    public void InstallIsSentOnceUntilTheHandlerStartsAgain()
+    public void InstallIsSentOnceEvenWhenTheHandlerStartsAgain()
     {
         scene.Take();
         AppsFlyerHandler.installEvent();
@@ -23,7 +23,7 @@ public class AnalyticsTests
 
         new GameObject("AppsFlyerHandler").AddComponent<AppsFlyerHandler>();
         AppsFlyerHandler.installEvent();
-        Assert.Contains("Firebase event: app_installed", scene.Take());
+        Assert.DoesNotContain("app_installed", scene.Take());
     }
 
     [Fact]
@@ -38,8 +38,8 @@ public class AnalyticsTests
 
         AppsFlyerHandler.endGameEvent("Bonus");
         printed = scene.Take();
-        Assert.Contains("AppsFlyer event: Game Session Bonus", printed);
-        Assert.Contains("Firebase event: game_session_Bonus", printed);
+        Assert.Contains("AppsFlyer event: Game End Bonus", printed);
+        Assert.Contains("Firebase event: game_end_Bonus", printed);
     }
 
     [Fact]
