@@ -36,18 +36,18 @@ public class AppsFlyerHandler : MonoBehaviour
         if (installed == 0)
         {
             PlayerPrefs.SetInt("isJustInstall", 1);
-            var dictionaries = new Dictionary<string, string>();
-            AppsFlyer.trackRichEvent("App Installed", dictionaries);
+            var eventValues = new Dictionary<string, string>();
+            AppsFlyer.trackRichEvent("App Installed", eventValues);
             FirebaseHandler.Ins.FirebaseLogEvent("app_installed");
         }
     }
 
     public static void gameStartEvent(string gameType)
     {
-        var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Game Sessions Count", dictionaries);
-        AppsFlyer.trackRichEvent("Game Session " + gameType, dictionaries);
-        AppsFlyer.trackRichEvent("Game Session", dictionaries);
+        var eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Game Sessions Count", eventValues);
+        AppsFlyer.trackRichEvent("Game Session " + gameType, eventValues);
+        AppsFlyer.trackRichEvent("Game Session", eventValues);
         FirebaseHandler.Ins.FirebaseLogEvent("game_sessions_count");
         FirebaseHandler.Ins.FirebaseLogEvent("game_session_" + gameType);
         FirebaseHandler.Ins.FirebaseLogEvent("game_session");
@@ -55,41 +55,41 @@ public class AppsFlyerHandler : MonoBehaviour
 
     public static void endGameEvent(string gameType)
     {
-        var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Game End "+ gameType, dictionaries);
-        AppsFlyer.trackRichEvent("Game End", dictionaries);
+        var eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Game End "+ gameType, eventValues);
+        AppsFlyer.trackRichEvent("Game End", eventValues);
         FirebaseHandler.Ins.FirebaseLogEvent("game_end_"+ gameType);
         FirebaseHandler.Ins.FirebaseLogEvent("game_end");
     }
 
     public static void ClickOnPupupAd(string _eventName)
     {
-        var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent(_eventName, dictionaries);
+        var eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent(_eventName, eventValues);
     }
 
     public static void clickOnPurchaseCart()
     {
         Debug.Log("--clickOnPurchaseCart--");
-        var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Click on purchase cart", dictionaries);
+        var eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Click on purchase cart", eventValues);
         FirebaseHandler.Ins.FirebaseLogEvent("click_on_purchase_cart");
     }
 
     public static void purchaseCoin(int coin)
     {
-        var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Purchase " + coin, dictionaries);
-        AppsFlyer.trackRichEvent("Purchase", dictionaries);
+        var eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Purchase " + coin, eventValues);
+        AppsFlyer.trackRichEvent("Purchase", eventValues);
         FirebaseHandler.Ins.FirebaseLogEvent("purchase_" + coin);
         FirebaseHandler.Ins.FirebaseLogEvent("purchase");
     }
 
     public static void purchaseOther(string purchaseEvent)
     {
-        var dictionaries = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Purchase "+ purchaseEvent, dictionaries);
-        AppsFlyer.trackRichEvent("Purchase", dictionaries);
+        var eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Purchase "+ purchaseEvent, eventValues);
+        AppsFlyer.trackRichEvent("Purchase", eventValues);
         FirebaseHandler.Ins.FirebaseLogEvent("purchase_" + purchaseEvent);
         FirebaseHandler.Ins.FirebaseLogEvent("purchase");
     }
